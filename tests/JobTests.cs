@@ -166,6 +166,7 @@ public class JobTests
         Assert.True(Of<Rigidbody>(l.crate).isKinematic);
         Assert.True(l.wall);
         Assert.Equal("level", SceneManager.GetActiveScene().name);
+        l.state.playerSize = null;
         l.robot.Grab();
         Assert.True(l.robot.grabbed);
     }
@@ -255,10 +256,14 @@ public class JobTests
     }
 
     [Fact]
-    public void TheHudIsScaledAndCounterRollsTheCameraYaw()
+    public void TheHudIsScaledAndCounterRollsTheCameraYawSinceStart()
     {
+        l = new Level();
+        l.cam.transform.Rotate(0, 30, 0);
+        Frame();
         Assert.Equal(new Vector3(5, 5, 5), l.hud.transform.localScale);
         l.cam.transform.Rotate(0, 30, 0);
+        Frame();
         Frame();
         Assert.Equal(330, l.hud.transform.eulerAngles.z, 3);
     }

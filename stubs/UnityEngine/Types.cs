@@ -1,5 +1,4 @@
-// A stand-in of the Unity engine, not Unity itself: values, physics, input, navigation and scenes,
-// with only the members that src/, the start and the tests call.
+// A stand-in of the Unity engine, not Unity: only the members that src/, the start and the tests call.
 using System;
 using System.Collections.Generic;
 using System.Linq;
