@@ -33,6 +33,7 @@ public class Level
         big = Body("Player_Big", 0, .5f, 1);
         small = Body("Player_Small", 5, .25f, .5f);
         state.playerSmallTransform = small.transform;
+        state.playerBigTransform = big.transform;
         rig = Make("CameraStuff");
         cam = Make("Main Camera", parent: rig.transform);
         cam.tag = "MainCamera";

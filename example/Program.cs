@@ -1,5 +1,5 @@
-// The start: builds the level and plays it, calling the handlers that the scene's EventTrigger or
-// Button would, and delivering triggers with SendMessage as physics would.
+// The start: builds the level and plays it, calling handlers as the scene's buttons would and
+// delivering triggers with SendMessage as physics would.
 using System;
 using UnityEngine;
 using UnityEngine.AI;
@@ -35,8 +35,6 @@ l.manager.privateChange();
 Host.Frame(.1f);
 Say("switch size", $"size {GlobalState.instance.playerSize}, camera under {l.rig.transform.parent.name}, "
     + $"big agent radius {bigAgent.radius}, big obstacle {l.big.GetComponent<NavMeshObstacle>().enabled}, crate held {crate.grabbed}");
-crate.Grab();
-Say("grab the crate while small", $"refused: held {crate.grabbed}");
 l.ball.Push();
 Say("push the ball", $"velocity {l.ball.GetComponent<Rigidbody>().velocity}");
 PlayerManager.Change();

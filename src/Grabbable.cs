@@ -83,6 +83,10 @@ public class Grabbable : MonoBehaviour
         {
             grabbed = false;
             setWhite();
+            if(gameObject.tag == "agent")
+            {
+                GetComponent<UnityEngine.AI.NavMeshAgent>().enabled = !(GetComponent<UnityEngine.AI.NavMeshAgent>().enabled);
+            }
         }
         
         if (grabbed)

@@ -22,9 +22,9 @@ public class PushPull : MonoBehaviour
         {
 
             float power = GlobalState.instance.playerPower;
-            // Measured from the small body even when big; 4 units away with pushOrPull 1 and power
-            // .5 gives impulse 2.
-            Vector3 force = pushOrPull * (transform.position - GlobalState.instance.playerSmallTransform.position);
+            // Measured from the acting body; 4 units away with pushOrPull 1 and power .5 gives
+            // impulse 2.
+            Vector3 force = pushOrPull * (transform.position - (GlobalState.instance.playerSize == "big" ? GlobalState.instance.playerBigTransform : GlobalState.instance.playerSmallTransform).position);
             force *= power;
             rb.AddForce(force, ForceMode.Impulse);
             Debug.Log("pushed");

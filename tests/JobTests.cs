@@ -89,6 +89,7 @@ public class JobTests
         Frame();
         Assert.False(l.robot.grabbed);
         Assert.Equal(Color.white, Colour(l.robot));
+        Assert.True(Of<NavMeshAgent>(l.robot).enabled);
     }
 
     [Fact]
@@ -140,7 +141,7 @@ public class JobTests
     }
 
     [Fact]
-    public void APushIsMeasuredFromTheSmallBodyTimesThePower()
+    public void APushIsMeasuredFromTheActingBodyTimesThePower()
     {
         var offset = l.ball.transform.position - l.small.transform.position;
         l.manager.privateChange();
@@ -149,7 +150,7 @@ public class JobTests
         PlayerManager.Change();
         l.ball.pushableByBig = true;
         l.ball.Push();
-        Assert.Equal(offset * 1.5f, Of<Rigidbody>(l.ball).velocity);
+        Near(offset * .5f + l.ball.transform.position - l.big.transform.position, Of<Rigidbody>(l.ball).velocity);
     }
 
     [Fact]
