@@ -26,7 +26,7 @@ public class makeItRain : MonoBehaviour
 
         if (transform.childCount < rainLimit)
         {
-            GameObject g = Instantiate(thingToRain, rainCloud.transform.position, rainCloud.transform.rotation) as GameObject;
+            GameObject g = Instantiate(thingToRain, rainCloud.transform.position, rainCloud.transform.rotation);
             g.transform.parent = gameObject.transform;
 
         }

@@ -28,13 +28,13 @@ namespace UnityEngine
             foreach (var t in g.transform.children) Remove(t.gameObject);
         }
 
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
-            var g = Copy((GameObject)original, null);
+            var g = Copy(original as GameObject, null);
             g.transform.position = position;
             g.transform.rotation = rotation;
             foreach (var c in g.GetComponentsInChildren<Component>()) c.Message("Awake");
-            return g;
+            return g as T;
         }
 
         static GameObject Copy(GameObject original, Transform parent)
