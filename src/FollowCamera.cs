@@ -6,13 +6,13 @@ public class FollowCamera: MonoBehaviour
     private RectTransform r;
     private float lockX;
     private float lockY;
-    private float lastZ;
+    private float lastYaw;
 
     // Start is called before the first frame update
     void Start()
     {
         r = GetComponent<RectTransform>();
-        lastZ = camera.transform.eulerAngles.y;
+        lastYaw = camera.transform.eulerAngles.y;
         r.localScale = new Vector3(r.localScale.x * 5, r.localScale.y * 5, r.localScale.z * 5);
     }
 
@@ -22,7 +22,7 @@ public class FollowCamera: MonoBehaviour
         
         // Rolls about z by how far the camera turned about y since last frame, counter-rotating
         // this element.
-        r.eulerAngles = new Vector3(r.eulerAngles.x, r.eulerAngles.y, r.eulerAngles.z + (lastZ - camera.transform.eulerAngles.y));
-        lastZ = camera.transform.eulerAngles.y;
+        r.eulerAngles = new Vector3(r.eulerAngles.x, r.eulerAngles.y, r.eulerAngles.z + (lastYaw - camera.transform.eulerAngles.y));
+        lastYaw = camera.transform.eulerAngles.y;
     }
 }
